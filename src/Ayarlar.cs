@@ -183,9 +183,9 @@ namespace server
                 f1.autorunkey.DeleteValue("NetManager", false);
             }
 
-            // uc3 has a parent form only while it sits in yanpanel, so security flags are saved
-            // only if the "Güvenlik" page is the one being shown when OK is pressed.
-            if (uc3.ParentForm != null)
+            // doc is assigned once the "Güvenlik" page has been shown, so its flags are saved
+            // whenever that page was visited, also when another page is on screen at OK.
+            if (doc != null)
             {
                 guvenlik();
             }

@@ -121,8 +121,8 @@ namespace server
             try
             {
                 string veri = "<0x007>";
-                veri_gonder(veri, ip);
                 image_get = true;
+                veri_gonder(veri, ip);
             }
             catch
             {
@@ -228,7 +228,6 @@ namespace server
             catch (SocketException e1)
             {
                 b_err = true;
-                senddatathread.Abort();
                 MessageBox.Show(e1.Message);
                 NMlibrary.Gunlukle(e1.Message, "\r\n" + e1.StackTrace);
             }
@@ -304,8 +303,8 @@ namespace server
         private void rem_img_Click(object sender, EventArgs e)
         {
             string veri = "<0x007>";
-            veri_gonder(veri, ip);
             image_get = true;
+            veri_gonder(veri, ip);
         }
         delegate void InvokeThis(MemoryStream ms);
         private void goruntuyu_isle(MemoryStream ms)
@@ -394,7 +393,6 @@ namespace server
             catch (SocketException e1)
             {
                 b_err = true;
-                senddatathread.Abort();
                 MessageBox.Show(e1.Message);
                 NMlibrary.Gunlukle(e1.Message, "\r\n" + e1.StackTrace);
             }
