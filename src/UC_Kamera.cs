@@ -116,35 +116,35 @@ namespace server
             // rem_image
             // 
             this.rem_image.BackColor = System.Drawing.Color.White;
-            this.rem_image.Location = new System.Drawing.Point(9, 9);
+            this.rem_image.Location = new System.Drawing.Point(9, 6);
             this.rem_image.Name = "rem_image";
-            this.rem_image.Size = new System.Drawing.Size(100, 75);
+            this.rem_image.Size = new System.Drawing.Size(100, 70);
             this.rem_image.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this.rem_image.TabStop = false;
             // 
             // start
             // 
-            this.start.Location = new System.Drawing.Point(9, 88);
+            this.start.Location = new System.Drawing.Point(9, 78);
             this.start.Name = "start";
-            this.start.Size = new System.Drawing.Size(50, 20);
+            this.start.Size = new System.Drawing.Size(50, 23);
             this.start.TabIndex = 0;
             this.start.Text = "Başlat";
             this.start.Click += new System.EventHandler(this.start_Click);
             // 
             // pause
             // 
-            this.pause.Location = new System.Drawing.Point(59, 88);
+            this.pause.Location = new System.Drawing.Point(59, 78);
             this.pause.Name = "pause";
-            this.pause.Size = new System.Drawing.Size(50, 20);
+            this.pause.Size = new System.Drawing.Size(50, 23);
             this.pause.TabIndex = 1;
             this.pause.Text = "Durdur";
             this.pause.Click += new System.EventHandler(this.pause_Click);
             // 
             // send
             // 
-            this.send.Location = new System.Drawing.Point(9, 110);
+            this.send.Location = new System.Drawing.Point(9, 103);
             this.send.Name = "send";
-            this.send.Size = new System.Drawing.Size(100, 20);
+            this.send.Size = new System.Drawing.Size(100, 23);
             this.send.TabIndex = 2;
             this.send.Text = "Gönder";
             this.send.Click += new System.EventHandler(this.send_Click);
