@@ -283,7 +283,30 @@ namespace server.Tests
         {
             string kaynak = Path.Combine(Path.GetTempPath(), "resim.png");
             new Bitmap(200, 100).Save(kaynak, ImageFormat.Png);
+            string bozuk = Path.Combine(Path.GetTempPath(), "bozuk.png");
+            File.WriteAllText(bozuk, "resim değil");
             ChatWindow w = PencereAc();
+            // The message box for a file that is no image is closed as soon as it shows.
+            string kutu = null;
+            System.Windows.Forms.Timer kapat = new System.Windows.Forms.Timer();
+            kapat.Interval = 100;
+            kapat.Tick += delegate
+            {
+                foreach (Form o in new System.Collections.ArrayList(Application.OpenForms))
+                {
+                    if (o.GetType().Name == "MessageBoxForm")
+                    {
+                        kutu = o.Text;
+                        o.Close();
+                    }
+                }
+            };
+            kapat.Start();
+            Cagir(w, "panel2_DragDrop", w, new DragEventArgs(new DataObject(DataFormats.FileDrop, new string[] { bozuk }), 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move));
+            kapat.Stop();
+            Assert.AreEqual("Geçersiz Görüntü Resmi", kutu);
+            Assert.AreEqual("", Kayitli("Kisisel", "Goruntu"));
+
             DataObject veri = new DataObject(DataFormats.FileDrop, new string[] { kaynak });
             Cagir(w, "panel2_DragDrop", w, new DragEventArgs(veri, 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move));
             Assert.AreEqual("resim.png", Kayitli("Kisisel", "Goruntu"));
