@@ -152,9 +152,13 @@ namespace server
             return f[satir];
         }
 
-        private void kisiler_DoubleClick(object sender, EventArgs e)
+        private void kisiler_MouseDoubleClick(object sender, MouseEventArgs e)
         {
-            pencere_ac(kisiler.SelectedIndices[0]).Activate();
+            ListViewItem kisi = kisiler.GetItemAt(e.X, e.Y);
+            if (kisi != null)
+            {
+                pencere_ac(kisi.Index).Activate();
+            }
         }
 
         private void ayarlarToolStripMenuItem_Click(object sender, EventArgs e)
@@ -482,7 +486,7 @@ namespace server
             this.kisiler.TabIndex = 1;
             this.kisiler.UseCompatibleStateImageBehavior = false;
             this.kisiler.View = System.Windows.Forms.View.Details;
-            this.kisiler.DoubleClick += new System.EventHandler(this.kisiler_DoubleClick);
+            this.kisiler.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.kisiler_MouseDoubleClick);
             // 
             // columnHeader1
             // 

@@ -115,11 +115,16 @@ namespace server.Tests
         ChatWindow PencereAc()
         {
             form.table.Rows.Add("127.0.0.1", "Ben", "0");
-            Alan<ListView>(form, "kisiler").Items[0].Selected = true;
-            Cagir(form, "kisiler_DoubleClick", form, EventArgs.Empty);
+            CiftTikla();
             ChatWindow w = form.f[0];
             Bekle(delegate() { return Bitti(w, "senddatathread"); });
             return w;
+        }
+
+        void CiftTikla()
+        {
+            Rectangle satir = Alan<ListView>(form, "kisiler").Items[0].Bounds;
+            Cagir(form, "kisiler_MouseDoubleClick", form, new MouseEventArgs(MouseButtons.Left, 2, satir.X + 5, satir.Y + 5, 0));
         }
 
         Ayarlar AyarlariAc()
@@ -143,8 +148,7 @@ namespace server.Tests
             Assert.AreSame(form, w.Owner);
             Assert.AreEqual("Sohbet - Ben", w.Text);
             Assert.AreEqual("1", form.table.Rows[0]["acik"]);
-            Alan<ListView>(form, "kisiler").Items[0].Selected = true;
-            Cagir(form, "kisiler_DoubleClick", form, EventArgs.Empty);
+            CiftTikla();
             Assert.AreSame(w, form.f[0]);
             Ayarlar a = AyarlariAc();
             Assert.AreEqual(5, Alan<ListView>(a, "ayarlarl").Items.Count);
