@@ -48,6 +48,7 @@ namespace server
 
         public Ayarlar(chatform f1)
         {
+           InitializeComponent();
            this.OwnerChat = f1;
         }
 
@@ -281,6 +282,7 @@ namespace server
             // missing, the FileStream constructor throws before anything is written.
             System.IO.FileStream fs = new System.IO.FileStream(Application.StartupPath + @"\Ayarlar.xml", System.IO.FileMode.Truncate, System.IO.FileAccess.Write, System.IO.FileShare.ReadWrite);
             doc.Save(fs);
+            fs.Close();
         }
 
         private void ayarlarl_SelectedIndexChanged(object sender, EventArgs e)
@@ -408,6 +410,16 @@ namespace server
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            // The pages that are not in yanpanel at close are not its children, so they are
+            // disposed here.
+            if (disposing)
+            {
+                uc1.Dispose();
+                uc2.Dispose();
+                uc3.Dispose();
+                uc4.Dispose();
+                uc5.Dispose();
             }
             base.Dispose(disposing);
         }

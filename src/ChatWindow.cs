@@ -24,6 +24,7 @@ namespace server
         }
         public ChatWindow(chatform f1)
         {
+            InitializeComponent();
             this.OwnerChatForm = f1;
         }
 
@@ -189,7 +190,7 @@ namespace server
             }
             if (x == 14)
             {
-                this.Location = new Point(this.Location.X + 3, this.Location.Y + 2);
+                this.Location = new Point(this.Location.X + 3, this.Location.Y);
             }
             if (x > 14)
             {
@@ -213,14 +214,18 @@ namespace server
             ip_adres = ip;
             this.senddatathread = new Thread(ileti_gonder);
             senddatathread.Priority = ThreadPriority.Highest;
-            senddatathread.Start();
+            senddatathread.Start(veri);
         }
 
-        public void ileti_gonder()
+        /// <summary>
+        /// Sends veri on a connection of its own, so that sends started close together do not
+        /// take each other's data or connection. Only the picture request waits for an answer.
+        /// </summary>
+        public void ileti_gonder(object veri)
         {
             bool b_err = false;
             chatform cform = this.Owner as chatform;
-            gonder = new TcpClient();
+            TcpClient gonder = new TcpClient();
             try
             {
                 gonder.Connect(ip, cform.port);
@@ -234,12 +239,12 @@ namespace server
             if (b_err == false)
             {
                 NetworkStream strRemote = gonder.GetStream();
-                Byte[] sendBytes = Encoding.UTF8.GetBytes(senddata);
+                Byte[] sendBytes = Encoding.UTF8.GetBytes((string)veri);
                 if (strRemote.CanWrite)
                 {
                     strRemote.Write(sendBytes, 0, sendBytes.Length);
                 }
-                if (strRemote.CanRead && image_get == true)
+                if (strRemote.CanRead && image_get == true && (string)veri == "<0x007>")
                 {
                     image_get = false;
 
@@ -256,6 +261,7 @@ namespace server
                         {
                             sw.Write(buf, 0, bytes);
                         }
+                        sw.Position = 0;
                         goruntuyu_isle(sw);
                     }
                 }
@@ -266,7 +272,7 @@ namespace server
                 }
                 gonder.Close();
             }
-            senddatathread.Abort();
+            Thread.CurrentThread.Abort();
 
         }
 
@@ -318,7 +324,7 @@ namespace server
             {
                 durum.Text = "Görüntü resmi güncellendi.";
                 Image im;
-                im = Image.FromStream(ms);
+                im = new Bitmap(Image.FromStream(ms));
                 ms.Close();
                 ms.Dispose();
                 rem_img.Image = im;
@@ -410,7 +416,7 @@ namespace server
                 }
                 gonder.Close();
             }
-            senddatathread.Abort();
+            Thread.CurrentThread.Abort();
 
         }
         private void dosyasec_FileOk(object sender, CancelEventArgs e)
@@ -440,41 +446,53 @@ namespace server
                 return;
             }
             strRemote = gonder.GetStream();
-            Byte[] kod1 = new Byte[kodno.Length];
-            kod1 = Encoding.UTF8.GetBytes(kodno);
-            strRemote.Write(kod1, 0, kod1.Length);
-            fstFile = new FileStream(dosyaadi, FileMode.Open, FileAccess.Read);
-
-            
-            BinaryReader bredit = new BinaryReader(fstFile);
-            byte[] bw;
-            FileInfo fnf = new FileInfo(dosyaadi);
-            string ss = fnf.Name;
-            byte[] name = new byte[255];
-            name = Encoding.UTF8.GetBytes(ss);
-            strRemote.Write(name, 0, name.Length);
-            bw = new byte[256 - name.Length];
-            strRemote.Write(bw, 0, bw.Length);
-            long b = fnf.Length;
-            byte[] boyut = new byte[255];
-            boyut = Encoding.UTF8.GetBytes(b.ToString());
-            strRemote.Write(boyut, 0, boyut.Length);
-            bw = new byte[256 - boyut.Length];
-            strRemote.Write(bw, 0, bw.Length);
-
-            int bytes = 0;
-            byte[] buf = new byte[256];
-            while ((bytes = fstFile.Read(buf, 0, buf.Length)) > 0)
+            try
             {
-                strRemote.Write(buf, 0, bytes);
-                
-            }
-            
-            gonder.Close();
-            strRemote.Close();
+                Byte[] kod1 = new Byte[kodno.Length];
+                kod1 = Encoding.UTF8.GetBytes(kodno);
+                strRemote.Write(kod1, 0, kod1.Length);
+                fstFile = new FileStream(dosyaadi, FileMode.Open, FileAccess.Read);
 
-            fstFile.Close();
-            strRemote.Close();
+
+                BinaryReader bredit = new BinaryReader(fstFile);
+                byte[] bw;
+                FileInfo fnf = new FileInfo(dosyaadi);
+                string ss = fnf.Name;
+                byte[] name = new byte[255];
+                name = Encoding.UTF8.GetBytes(ss);
+                strRemote.Write(name, 0, name.Length);
+                bw = new byte[256 - name.Length];
+                strRemote.Write(bw, 0, bw.Length);
+                long b = fnf.Length;
+                byte[] boyut = new byte[255];
+                boyut = Encoding.UTF8.GetBytes(b.ToString());
+                strRemote.Write(boyut, 0, boyut.Length);
+                bw = new byte[256 - boyut.Length];
+                strRemote.Write(bw, 0, bw.Length);
+
+                int bytes = 0;
+                byte[] buf = new byte[256];
+                while ((bytes = fstFile.Read(buf, 0, buf.Length)) > 0)
+                {
+                    strRemote.Write(buf, 0, bytes);
+
+                }
+            }
+            catch (IOException e1)
+            {
+                MessageBox.Show(e1.Message);
+            }
+            finally
+            {
+                gonder.Close();
+                strRemote.Close();
+
+                if (fstFile != null)
+                {
+                    fstFile.Close();
+                }
+                strRemote.Close();
+            }
         }
         private void dosyayi_gonder(string kod, string dosya, string ip)
         {
@@ -560,6 +578,7 @@ namespace server
             g.FillRectangle(brsh, new RectangleF(0, 0, this.Width, this.Height));
 
             g.Dispose();
+            brsh.Dispose();
         }
 
         private void timer2_Tick(object sender, EventArgs e)

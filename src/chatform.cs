@@ -142,7 +142,7 @@ namespace server
         {
             if (f[satir] == null)
             {
-                f[satir] = new ChatWindow();
+                f[satir] = new ChatWindow(this);
                 f[satir].ip = table.Rows[satir]["ip"].ToString();
                 f[satir].id = satir;
                 f[satir].Owner = this;
@@ -163,7 +163,7 @@ namespace server
 
         private void ayarlarToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            new Ayarlar().Show(this);
+            new Ayarlar(this).Show(this);
         }
 
         private void taraToolStripMenuItem_Click(object sender, EventArgs e)

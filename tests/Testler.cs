@@ -127,6 +127,31 @@ namespace server.Tests
             Cagir(form, "kisiler_MouseDoubleClick", form, new MouseEventArgs(MouseButtons.Left, 2, satir.X + 5, satir.Y + 5, 0));
         }
 
+        string kutu;
+
+        /// <summary>
+        /// Closes each message box, of any thread, as soon as it shows, and keeps its caption in kutu.
+        /// </summary>
+        System.Windows.Forms.Timer KutulariKapat()
+        {
+            kutu = null;
+            System.Windows.Forms.Timer kapat = new System.Windows.Forms.Timer();
+            kapat.Interval = 100;
+            kapat.Tick += delegate
+            {
+                foreach (Form o in new System.Collections.ArrayList(Application.OpenForms))
+                {
+                    if (o.GetType().Name == "MessageBoxForm")
+                    {
+                        kutu = o.Text;
+                        o.Close();
+                    }
+                }
+            };
+            kapat.Start();
+            return kapat;
+        }
+
         Ayarlar AyarlariAc()
         {
             Alan<ToolStripMenuItem>(form, "ayarlarToolStripMenuItem").PerformClick();
@@ -200,6 +225,8 @@ namespace server.Tests
             Alan<Button>(a, "ekle").PerformClick();
             Assert.AreEqual("Hayır", Kayitli("Guvenlik", "DosyaKabul"));
             Assert.AreEqual("Evet", Kayitli("Guvenlik", "ResimPaylas"));
+            // The dialog leaves Ayarlar.xml closed.
+            new FileStream(ayar_dosyasi, FileMode.Open, FileAccess.Read, FileShare.None).Close();
             a = AyarlariAc();
             Sayfa(a, "Güvenlik");
             Assert.IsFalse(Alan<UC_Guvenlik>(a, "uc3").ayargrup.Items["DosyaKabul"].Checked);
@@ -213,6 +240,17 @@ namespace server.Tests
             Alan<Button>(w, "send").PerformClick();
             Bekle(delegate() { return w.chatbox.Text.Split(new string[] { "merhaba" }, StringSplitOptions.None).Length == 3; });
             StringAssert.Contains("Misafir:", w.chatbox.Text);
+
+            // Two messages sent one right after the other, as send does, both arrive, each once.
+            RichTextBox sendbox = Alan<RichTextBox>(w, "sendbox");
+            sendbox.Text = "bir";
+            string bir = "<0x000>~Misafir~" + sendbox.Rtf;
+            sendbox.Text = "iki";
+            w.veri_gonder(bir, w.ip);
+            w.veri_gonder("<0x000>~Misafir~" + sendbox.Rtf, w.ip);
+            Pompala(1000);
+            Assert.AreEqual(2, w.chatbox.Text.Split(new string[] { "bir" }, StringSplitOptions.None).Length);
+            Assert.AreEqual(2, w.chatbox.Text.Split(new string[] { "iki" }, StringSplitOptions.None).Length);
         }
 
         [Test]
@@ -222,6 +260,16 @@ namespace server.Tests
             Alan<ToolStripButton>(w, "titres").PerformClick();
             Bekle(delegate() { return w.chatbox.Text.Contains("Misafir size bir titreşim gönderdi."); });
             Assert.IsTrue(w.timer1.Enabled);
+
+            // To a peer that is not running: the user is told and Gunluk.txt keeps the error.
+            string gunluk = Path.Combine(Application.StartupPath, "Gunluk.txt");
+            File.Delete(gunluk);
+            w.ip = "127.0.0.9";
+            System.Windows.Forms.Timer kapat = KutulariKapat();
+            Alan<ToolStripButton>(w, "titres").PerformClick();
+            Bekle(delegate() { return File.Exists(gunluk); });
+            kapat.Stop();
+            Assert.IsNotNull(kutu);
         }
 
         [Test]
@@ -244,6 +292,22 @@ namespace server.Tests
             Bekle(delegate() { return Bitti(w, "sendfile"); });
             Pompala(500);
             Assert.IsFalse(File.Exists(hedef));
+
+            // A peer that drops the connection mid-file: the user is told, the file is let go.
+            File.WriteAllBytes(kaynak, new byte[16 << 20]);
+            TcpListener es = new TcpListener(IPAddress.Parse("127.0.0.9"), form.port);
+            es.Start();
+            w.ip = "127.0.0.9";
+            Cagir(w, "dosyasec_FileOk", w, new CancelEventArgs());
+            Socket kesen = es.AcceptSocket();
+            kesen.LingerState = new LingerOption(true, 0);
+            kesen.Close();
+            es.Stop();
+            System.Windows.Forms.Timer kapat = KutulariKapat();
+            Bekle(delegate() { return Bitti(w, "sendfile"); });
+            kapat.Stop();
+            Assert.IsNotNull(kutu);
+            new FileStream(kaynak, FileMode.Open, FileAccess.Read, FileShare.None).Close();
         }
 
         [Test]
@@ -291,21 +355,7 @@ namespace server.Tests
             File.WriteAllText(bozuk, "resim değil");
             ChatWindow w = PencereAc();
             // The message box for a file that is no image is closed as soon as it shows.
-            string kutu = null;
-            System.Windows.Forms.Timer kapat = new System.Windows.Forms.Timer();
-            kapat.Interval = 100;
-            kapat.Tick += delegate
-            {
-                foreach (Form o in new System.Collections.ArrayList(Application.OpenForms))
-                {
-                    if (o.GetType().Name == "MessageBoxForm")
-                    {
-                        kutu = o.Text;
-                        o.Close();
-                    }
-                }
-            };
-            kapat.Start();
+            System.Windows.Forms.Timer kapat = KutulariKapat();
             Cagir(w, "panel2_DragDrop", w, new DragEventArgs(new DataObject(DataFormats.FileDrop, new string[] { bozuk }), 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move));
             kapat.Stop();
             Assert.AreEqual("Geçersiz Görüntü Resmi", kutu);
@@ -332,6 +382,8 @@ namespace server.Tests
             Assert.IsNull(rem_img.Image);
 
             form.AyarKaydet("Guvenlik", "ResimPaylas", "Evet");
+            // A nudge sent just before does not take the picture's answer.
+            Alan<ToolStripButton>(w, "titres").PerformClick();
             Alan<ToolStripMenuItem>(w, "resmiYenileToolStripMenuItem").PerformClick();
             Bekle(delegate() { return rem_img.Image != null; });
             Assert.AreEqual("Görüntü resmi güncellendi.", Alan<Label>(w, "durum").Text);
