@@ -435,7 +435,7 @@ namespace server
         private void thread_dosya_gonder()
         {
             chatform cform = this.Owner as chatform;
-            gonder = new TcpClient();
+            TcpClient gonder = new TcpClient();
             try
             {
                 gonder.Connect(ip, cform.port);
@@ -445,7 +445,8 @@ namespace server
                 MessageBox.Show(e1.Message);
                 return;
             }
-            strRemote = gonder.GetStream();
+            NetworkStream strRemote = gonder.GetStream();
+            FileStream fstFile = null;
             try
             {
                 Byte[] kod1 = new Byte[kodno.Length];

@@ -286,6 +286,21 @@ namespace server.Tests
             Bekle(delegate() { return w.chatbox.Text.Contains("Dosya alındı: gonderilen.txt"); });
             Assert.AreEqual("dosya içeriği", File.ReadAllText(hedef));
 
+            // A file sent while a larger one is still on its way: both arrive whole.
+            byte[] buyuk = new byte[64 << 20];
+            new Random(1).NextBytes(buyuk);
+            string buyuk_kaynak = Path.Combine(Path.GetTempPath(), "buyuk.bin");
+            File.WriteAllBytes(buyuk_kaynak, buyuk);
+            File.Delete(hedef);
+            dosyasec.FileName = buyuk_kaynak;
+            Cagir(w, "dosyasec_FileOk", w, new CancelEventArgs());
+            Pompala(50);
+            dosyasec.FileName = kaynak;
+            Cagir(w, "dosyasec_FileOk", w, new CancelEventArgs());
+            Bekle(delegate() { return w.chatbox.Text.Contains("Dosya alındı: buyuk.bin") && File.Exists(hedef); });
+            Assert.AreEqual("dosya içeriği", File.ReadAllText(hedef));
+            Assert.AreEqual(Convert.ToBase64String(buyuk), Convert.ToBase64String(File.ReadAllBytes(Path.Combine(gelen, "buyuk.bin"))));
+
             File.Delete(hedef);
             form.AyarKaydet("Guvenlik", "DosyaKabul", "Hayır");
             Cagir(w, "dosyasec_FileOk", w, new CancelEventArgs());
