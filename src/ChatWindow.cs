@@ -202,7 +202,6 @@ namespace server
         private Thread senddatathread;
         public bool mouse_is_down;
         public Point mouse_pos;
-        private string senddata;
         private string ip_adres;
         private TcpClient gonder;
         private bool image_get = false;
@@ -210,7 +209,6 @@ namespace server
         public int id;
         public void veri_gonder(string veri, string ip)
         {
-            senddata = veri;
             ip_adres = ip;
             this.senddatathread = new Thread(ileti_gonder);
             senddatathread.Priority = ThreadPriority.Highest;
@@ -324,7 +322,10 @@ namespace server
             {
                 durum.Text = "Görüntü resmi güncellendi.";
                 Image im;
-                im = new Bitmap(Image.FromStream(ms));
+                using (Image gelen = Image.FromStream(ms))
+                {
+                    im = new Bitmap(gelen);
+                }
                 ms.Close();
                 ms.Dispose();
                 rem_img.Image = im;
@@ -429,8 +430,6 @@ namespace server
         Thread sendfile;
         string dosyaadi;
         string kodno;
-        NetworkStream strRemote;
-        FileStream fstFile;
 
         private void thread_dosya_gonder()
         {
