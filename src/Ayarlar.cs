@@ -27,11 +27,11 @@ namespace server
         System.Xml.XmlDocument doc;
 
         private IContainer components = null;
-        private Button ekle;
+        private Button tamam;
         private ListView ayarlarl;
         private ImageList icons;
         private Panel yanpanel;
-        private Button button2;
+        private Button iptal;
         private ColumnHeader columnHeader1;
         UC_Baglanti uc1 = new UC_Baglanti();
         UC_Diger uc2 = new UC_Diger();
@@ -55,7 +55,7 @@ namespace server
         /// <summary>
         /// Closes the dialog without saving anything.
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void iptal_Click(object sender, EventArgs e)
         {
             this.Dispose();
         }
@@ -132,7 +132,7 @@ namespace server
             yanpanel.Controls.Add(uc5);
         }
 
-        private void ekle_Click(object sender, EventArgs e)
+        private void tamam_Click(object sender, EventArgs e)
         {
             // This runs first so the page that is still on screen has its edits copied into the
             // ayar_ fields before they are saved.
@@ -434,25 +434,25 @@ namespace server
             System.Windows.Forms.ListViewItem listViewItem4 = new System.Windows.Forms.ListViewItem("Bağlantı", "connection.png");
             System.Windows.Forms.ListViewItem listViewItem5 = new System.Windows.Forms.ListViewItem("Diğer", "settings2.png");
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Ayarlar));
-            this.ekle = new System.Windows.Forms.Button();
+            this.tamam = new System.Windows.Forms.Button();
             this.ayarlarl = new System.Windows.Forms.ListView();
             this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
             this.icons = new System.Windows.Forms.ImageList(this.components);
             this.yanpanel = new System.Windows.Forms.Panel();
-            this.button2 = new System.Windows.Forms.Button();
+            this.iptal = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
-            // ekle
+            // tamam
             // 
-            this.ekle.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.ekle.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.ekle.Location = new System.Drawing.Point(370, 378);
-            this.ekle.Name = "ekle";
-            this.ekle.Size = new System.Drawing.Size(78, 22);
-            this.ekle.TabIndex = 5;
-            this.ekle.Text = "Tamam";
-            this.ekle.UseVisualStyleBackColor = true;
-            this.ekle.Click += new System.EventHandler(this.ekle_Click);
+            this.tamam.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.tamam.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.tamam.Location = new System.Drawing.Point(370, 378);
+            this.tamam.Name = "tamam";
+            this.tamam.Size = new System.Drawing.Size(78, 22);
+            this.tamam.TabIndex = 5;
+            this.tamam.Text = "Tamam";
+            this.tamam.UseVisualStyleBackColor = true;
+            this.tamam.Click += new System.EventHandler(this.tamam_Click);
             // 
             // ayarlarl
             // 
@@ -499,29 +499,29 @@ namespace server
             this.yanpanel.Size = new System.Drawing.Size(325, 366);
             this.yanpanel.TabIndex = 8;
             // 
-            // button2
+            // iptal
             // 
-            this.button2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.button2.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.button2.Location = new System.Drawing.Point(285, 378);
-            this.button2.Name = "button2";
-            this.button2.Size = new System.Drawing.Size(78, 22);
-            this.button2.TabIndex = 5;
-            this.button2.Text = "İptal";
-            this.button2.UseVisualStyleBackColor = true;
-            this.button2.Click += new System.EventHandler(this.button1_Click);
+            this.iptal.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.iptal.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.iptal.Location = new System.Drawing.Point(285, 378);
+            this.iptal.Name = "iptal";
+            this.iptal.Size = new System.Drawing.Size(78, 22);
+            this.iptal.TabIndex = 5;
+            this.iptal.Text = "İptal";
+            this.iptal.UseVisualStyleBackColor = true;
+            this.iptal.Click += new System.EventHandler(this.iptal_Click);
             // 
             // Ayarlar
             // 
-            this.AcceptButton = this.ekle;
+            this.AcceptButton = this.tamam;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.CancelButton = this.button2;
+            this.CancelButton = this.iptal;
             this.ClientSize = new System.Drawing.Size(455, 406);
             this.Controls.Add(this.yanpanel);
             this.Controls.Add(this.ayarlarl);
-            this.Controls.Add(this.button2);
-            this.Controls.Add(this.ekle);
+            this.Controls.Add(this.iptal);
+            this.Controls.Add(this.tamam);
             this.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(162)));
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.MaximizeBox = false;

@@ -35,10 +35,10 @@ namespace server
 
         private void send_Click(object sender, EventArgs e)
         {
-            chatform cfrom = this.Owner as chatform;
-            chatbox.Rtf = chatbox.Rtf.Remove(chatbox.Rtf.LastIndexOf('}')) + "\\viewkind4\\uc1\\cf1\\f0" + cfrom.nick + ":}";
+            chatform cform = this.Owner as chatform;
+            chatbox.Rtf = chatbox.Rtf.Remove(chatbox.Rtf.LastIndexOf('}')) + "\\viewkind4\\uc1\\cf1\\f0" + cform.nick + ":}";
             chatbox.Rtf = chatbox.Rtf.Remove(chatbox.Rtf.LastIndexOf('}')) + "   " + sendbox.Rtf.Remove(sendbox.Rtf.LastIndexOf(@"\par"));
-            string veri = "<0x000>~" + cfrom.nick + "~" + sendbox.Rtf;
+            string veri = "<0x000>~" + cform.nick + "~" + sendbox.Rtf;
             veri_gonder(veri, ip);
             sendbox.ResetText();
             chatbox.ScrollToCaret();
@@ -86,8 +86,8 @@ namespace server
 
         private void titres_Click(object sender, EventArgs e)
         {
-            chatform cfrom = this.Owner as chatform;
-            string veri = "<0x001>~" + cfrom.nick + "~ ";
+            chatform cform = this.Owner as chatform;
+            string veri = "<0x001>~" + cform.nick + "~ ";
             if (chatbox.Text.Length != 0)
             {
                 chatbox.AppendText("\n");
@@ -296,15 +296,15 @@ namespace server
         {
             resim_ac.ShowDialog();
         }
-        private void openFileDialog1_FileOk(object sender, CancelEventArgs e)
+        private void resim_ac_FileOk(object sender, CancelEventArgs e)
         {
-            chatform cfrom = this.Owner as chatform;
-            resim_ac.InitialDirectory = cfrom.dizin_avatar;
-            own_img.Image = cfrom.GenerateThumbnail(resim_ac.SafeFileName, resim_ac.FileName, ImageFormat.Jpeg, 100, 100, true);
-            cfrom.oturumac();
+            chatform cform = this.Owner as chatform;
+            resim_ac.InitialDirectory = cform.dizin_avatar;
+            own_img.Image = cform.GenerateThumbnail(resim_ac.SafeFileName, resim_ac.FileName, ImageFormat.Jpeg, 100, 100, true);
+            cform.oturumac();
         }
 
-        private void rem_img_Click(object sender, EventArgs e)
+        private void resmiYenileToolStripMenuItem_Click(object sender, EventArgs e)
         {
             string veri = "<0x007>";
             image_get = true;
@@ -351,7 +351,7 @@ namespace server
         private void yazitipi_Apply(object sender, EventArgs e)
         {
         }
-        private void rem_img_Click_1(object sender, EventArgs e)
+        private void rem_img_Click(object sender, EventArgs e)
         {
             rem_webcam.send.Visible = false;
             rem_webcam.start.Visible = false;
@@ -514,20 +514,20 @@ namespace server
 
         }
 
-        private void panel2_DragEnter(object sender, DragEventArgs e)
+        private void panel_own_DragEnter(object sender, DragEventArgs e)
         {
             e.Effect = DragDropEffects.Move;
         }
 
-        private void panel2_DragDrop(object sender, DragEventArgs e)
+        private void panel_own_DragDrop(object sender, DragEventArgs e)
         {
 
             try
             {
                 string[] a = (string[])e.Data.GetData(DataFormats.FileDrop);
-                chatform cfrom = this.Owner as chatform;
-                own_img.Image = cfrom.GenerateThumbnail(a[0].Remove(0, a[0].LastIndexOf('\\') + 1), a[0], ImageFormat.Jpeg, 100, 100, true);
-                cfrom.oturumac();
+                chatform cform = this.Owner as chatform;
+                own_img.Image = cform.GenerateThumbnail(a[0].Remove(0, a[0].LastIndexOf('\\') + 1), a[0], ImageFormat.Jpeg, 100, 100, true);
+                cform.oturumac();
             }
             catch (Exception ex)
             {
@@ -535,7 +535,7 @@ namespace server
             }
         }
 
-        private void toolStripButton3_Click(object sender, EventArgs e)
+        private void tb_avatarlar_Click(object sender, EventArgs e)
         {
             if (panel_avatars.Visible == true)
             {
@@ -736,7 +736,7 @@ namespace server
             this.rem_img.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this.rem_img.TabIndex = 19;
             this.rem_img.TabStop = false;
-            this.rem_img.Click += new System.EventHandler(this.rem_img_Click_1);
+            this.rem_img.Click += new System.EventHandler(this.rem_img_Click);
             // 
             // contextMenuStrip2
             // 
@@ -750,7 +750,7 @@ namespace server
             this.resmiYenileToolStripMenuItem.Name = "resmiYenileToolStripMenuItem";
             this.resmiYenileToolStripMenuItem.Size = new System.Drawing.Size(141, 22);
             this.resmiYenileToolStripMenuItem.Text = "Resmi Yenile";
-            this.resmiYenileToolStripMenuItem.Click += new System.EventHandler(this.rem_img_Click);
+            this.resmiYenileToolStripMenuItem.Click += new System.EventHandler(this.resmiYenileToolStripMenuItem_Click);
             // 
             // panel_own
             // 
@@ -764,8 +764,8 @@ namespace server
             this.panel_own.Name = "panel_own";
             this.panel_own.Size = new System.Drawing.Size(118, 133);
             this.panel_own.TabIndex = 20;
-            this.panel_own.DragDrop += new System.Windows.Forms.DragEventHandler(this.panel2_DragDrop);
-            this.panel_own.DragEnter += new System.Windows.Forms.DragEventHandler(this.panel2_DragEnter);
+            this.panel_own.DragDrop += new System.Windows.Forms.DragEventHandler(this.panel_own_DragDrop);
+            this.panel_own.DragEnter += new System.Windows.Forms.DragEventHandler(this.panel_own_DragEnter);
             // 
             // own_img
             // 
@@ -912,7 +912,7 @@ namespace server
             this.resim_ac.CheckFileExists = false;
             this.resim_ac.CheckPathExists = false;
             this.resim_ac.Filter = "Resim Dosyaları |*.jpg;*.bmp;*.png";
-            this.resim_ac.FileOk += new System.ComponentModel.CancelEventHandler(this.openFileDialog1_FileOk);
+            this.resim_ac.FileOk += new System.ComponentModel.CancelEventHandler(this.resim_ac_FileOk);
             // 
             // yazitipi
             // 
@@ -962,7 +962,7 @@ namespace server
             this.tb_avatarlar.Name = "tb_avatarlar";
             this.tb_avatarlar.Size = new System.Drawing.Size(28, 33);
             this.tb_avatarlar.Text = "Görüntü Resmini Gizle";
-            this.tb_avatarlar.Click += new System.EventHandler(this.toolStripButton3_Click);
+            this.tb_avatarlar.Click += new System.EventHandler(this.tb_avatarlar_Click);
             // 
             // timer2
             // 

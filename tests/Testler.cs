@@ -191,7 +191,7 @@ namespace server.Tests
             g.cb_oto_baslat.Checked = true;
             Sayfa(a, "Diğer");
             Alan<UC_Diger>(a, "uc2").pingtime.Value = 800;
-            Alan<Button>(a, "ekle").PerformClick();
+            Alan<Button>(a, "tamam").PerformClick();
             Assert.AreEqual("Yeni", Kayitli("Kisisel", "Nick"));
             Assert.AreEqual("Hayır", Kayitli("Gorunum", "BildirimSimgesi"));
             Assert.AreEqual("800", Kayitli("Baglanti", "PingTimeOut"));
@@ -208,7 +208,7 @@ namespace server.Tests
             Alan<UC_Kisisel>(a, "uc5").pc.Text = "Yeni";
             Sayfa(a, "Güvenlik");
             Alan<UC_Guvenlik>(a, "uc3").ayargrup.Items["DosyaKabul"].Checked = false;
-            Alan<Button>(a, "button2").PerformClick();
+            Alan<Button>(a, "iptal").PerformClick();
             Assert.AreEqual(ilk_ayarlar, File.ReadAllText(ayar_dosyasi));
             Assert.AreEqual("Misafir", form.nick);
         }
@@ -222,7 +222,7 @@ namespace server.Tests
             Assert.IsTrue(grup.Items["DosyaKabul"].Checked);
             grup.Items["DosyaKabul"].Checked = false;
             Sayfa(a, "Kişisel");
-            Alan<Button>(a, "ekle").PerformClick();
+            Alan<Button>(a, "tamam").PerformClick();
             Assert.AreEqual("Hayır", Kayitli("Guvenlik", "DosyaKabul"));
             Assert.AreEqual("Evet", Kayitli("Guvenlik", "ResimPaylas"));
             // The dialog leaves Ayarlar.xml closed.
@@ -371,13 +371,13 @@ namespace server.Tests
             ChatWindow w = PencereAc();
             // The message box for a file that is no image is closed as soon as it shows.
             System.Windows.Forms.Timer kapat = KutulariKapat();
-            Cagir(w, "panel2_DragDrop", w, new DragEventArgs(new DataObject(DataFormats.FileDrop, new string[] { bozuk }), 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move));
+            Cagir(w, "panel_own_DragDrop", w, new DragEventArgs(new DataObject(DataFormats.FileDrop, new string[] { bozuk }), 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move));
             kapat.Stop();
             Assert.AreEqual("Geçersiz Görüntü Resmi", kutu);
             Assert.AreEqual("", Kayitli("Kisisel", "Goruntu"));
 
             DataObject veri = new DataObject(DataFormats.FileDrop, new string[] { kaynak });
-            Cagir(w, "panel2_DragDrop", w, new DragEventArgs(veri, 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move));
+            Cagir(w, "panel_own_DragDrop", w, new DragEventArgs(veri, 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move));
             Assert.AreEqual("resim.png", Kayitli("Kisisel", "Goruntu"));
             using (Image im = Image.FromFile(form.dizin_avatar + "resim.png"))
             {
@@ -412,7 +412,7 @@ namespace server.Tests
             UC_Kamera kamera = Alan<UC_Kamera>(w, "webcam");
             kamera.start.PerformClick();
             kamera.send.PerformClick();
-            Cagir(w, "rem_img_Click_1", w, EventArgs.Empty);
+            Cagir(w, "rem_img_Click", w, EventArgs.Empty);
             PictureBox uzak = Alan<UC_Kamera>(w, "rem_webcam").rem_image;
             Bekle(delegate() { return uzak.Image != null; });
             Assert.IsTrue(uzak.Image.RawFormat.Equals(ImageFormat.Jpeg));
