@@ -67,8 +67,6 @@ namespace server
         {
             chatform f1;
             f1 = Owner as chatform;
-            System.Xml.XmlDocument doc;
-            doc = f1.AyarlarXML;
             ayar_ip = f1.AyarOku("Baglanti", "LocalIP");
             ayar_ad = f1.AyarOku("Kisisel", "Nick");
             ayar_port = f1.AyarOku("Baglanti", "Port");
@@ -125,7 +123,7 @@ namespace server
             {
                 ayar_otobaslat = true;
             }
-            // The loaded port also goes into uc1 now, so it is already filled in if uc1 is shown.
+            // The loaded port also goes into uc1, so it is already filled in if uc1 is shown.
             uc1.port.Text = ayar_port;
             uc5.pc.Text = ayar_ad;
             // The "Kişisel" page is shown first when the dialog opens.
@@ -175,7 +173,7 @@ namespace server
             }
             if (ayar_otobaslat)
             {
-                f1.autorunkey.SetValue("NetManager", Application.ExecutablePath.ToString());
+                f1.autorunkey.SetValue("NetManager", Application.ExecutablePath);
             }
             else
             {

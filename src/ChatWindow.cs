@@ -114,7 +114,7 @@ namespace server
             if (File.Exists(img_url))
             {
                 Image im = Image.FromFile(img_url);
-                own_img.Image = im.GetThumbnailImage(im.Width, im.Height, null, new System.IntPtr());
+                own_img.Image = im.GetThumbnailImage(im.Width, im.Height, null, IntPtr.Zero);
                 im.Dispose();
             }
 
@@ -337,7 +337,6 @@ namespace server
 
 
 
-        private delegate void SetTextCallback();
         private void toolStripButton1_Click(object sender, EventArgs e)
         {
             yazitipi.Font = sendbox.Font;
@@ -367,15 +366,13 @@ namespace server
         private byte[] kodekle(string kod, byte[] b)
         {
 
-            byte[] kod1 = new byte[kod.Length];
-            kod1 = Encoding.ASCII.GetBytes(kod);
+            byte[] kod1 = Encoding.ASCII.GetBytes(kod);
             byte[] temp = new byte[b.Length + kod1.Length];
 
 
             MemoryStream net = new MemoryStream(temp, true);
             net.Write(kod1, 0, kod1.Length);
             net.Write(b, 0, b.Length);
-            net.Read(temp, 0, b.Length + kod1.Length);
             net.Close();
             return temp;
         }
@@ -422,9 +419,7 @@ namespace server
         }
         private void dosyasec_FileOk(object sender, CancelEventArgs e)
         {
-            string dosya = dosyasec.SafeFileName;
-            string dosyaadi = dosyasec.FileName;
-            dosyayi_gonder("<0x009>", dosyaadi, ip);
+            dosyayi_gonder("<0x009>", dosyasec.FileName, ip);
         }
 
         Thread sendfile;
@@ -448,24 +443,20 @@ namespace server
             FileStream fstFile = null;
             try
             {
-                Byte[] kod1 = new Byte[kodno.Length];
-                kod1 = Encoding.UTF8.GetBytes(kodno);
+                Byte[] kod1 = Encoding.UTF8.GetBytes(kodno);
                 strRemote.Write(kod1, 0, kod1.Length);
                 fstFile = new FileStream(dosyaadi, FileMode.Open, FileAccess.Read);
 
 
-                BinaryReader bredit = new BinaryReader(fstFile);
                 byte[] bw;
                 FileInfo fnf = new FileInfo(dosyaadi);
                 string ss = fnf.Name;
-                byte[] name = new byte[255];
-                name = Encoding.UTF8.GetBytes(ss);
+                byte[] name = Encoding.UTF8.GetBytes(ss);
                 strRemote.Write(name, 0, name.Length);
                 bw = new byte[256 - name.Length];
                 strRemote.Write(bw, 0, bw.Length);
                 long b = fnf.Length;
-                byte[] boyut = new byte[255];
-                boyut = Encoding.UTF8.GetBytes(b.ToString());
+                byte[] boyut = Encoding.UTF8.GetBytes(b.ToString());
                 strRemote.Write(boyut, 0, boyut.Length);
                 bw = new byte[256 - boyut.Length];
                 strRemote.Write(bw, 0, bw.Length);
@@ -491,7 +482,6 @@ namespace server
                 {
                     fstFile.Close();
                 }
-                strRemote.Close();
             }
         }
         private void dosyayi_gonder(string kod, string dosya, string ip)
