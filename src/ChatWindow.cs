@@ -448,18 +448,18 @@ namespace server
                 fstFile = new FileStream(dosyaadi, FileMode.Open, FileAccess.Read);
 
 
-                byte[] bw;
-                FileInfo fnf = new FileInfo(dosyaadi);
-                string ss = fnf.Name;
-                byte[] name = Encoding.UTF8.GetBytes(ss);
+                byte[] dolgu;
+                FileInfo bilgi = new FileInfo(dosyaadi);
+                string ad = bilgi.Name;
+                byte[] name = Encoding.UTF8.GetBytes(ad);
                 strRemote.Write(name, 0, name.Length);
-                bw = new byte[256 - name.Length];
-                strRemote.Write(bw, 0, bw.Length);
-                long b = fnf.Length;
-                byte[] boyut = Encoding.UTF8.GetBytes(b.ToString());
+                dolgu = new byte[256 - name.Length];
+                strRemote.Write(dolgu, 0, dolgu.Length);
+                long uzunluk = bilgi.Length;
+                byte[] boyut = Encoding.UTF8.GetBytes(uzunluk.ToString());
                 strRemote.Write(boyut, 0, boyut.Length);
-                bw = new byte[256 - boyut.Length];
-                strRemote.Write(bw, 0, bw.Length);
+                dolgu = new byte[256 - boyut.Length];
+                strRemote.Write(dolgu, 0, dolgu.Length);
 
                 int bytes = 0;
                 byte[] buf = new byte[256];
