@@ -300,6 +300,8 @@ namespace server.Tests
             Bekle(delegate() { return w.chatbox.Text.Contains("Dosya alındı: buyuk.bin") && File.Exists(hedef); });
             Assert.AreEqual("dosya içeriği", File.ReadAllText(hedef));
             Assert.AreEqual(Convert.ToBase64String(buyuk), Convert.ToBase64String(File.ReadAllBytes(Path.Combine(gelen, "buyuk.bin"))));
+            File.Delete(buyuk_kaynak);
+            File.Delete(Path.Combine(gelen, "buyuk.bin"));
 
             File.Delete(hedef);
             form.AyarKaydet("Guvenlik", "DosyaKabul", "Hayır");
